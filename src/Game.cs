@@ -129,7 +129,7 @@ public class Game : MonoBehaviour
 	{
 
 		// ShowScore runs every frame between the moment DoneShowingScore turns false and the
-		// moment the count-up passes the score.
+		// moment the count-up reaches the score.
 		if(!DoneShowingScore && GameConstants.IsGameWon)
 		{
 			ShowScore();
@@ -386,13 +386,13 @@ public class Game : MonoBehaviour
 		}
 
 
-		// A hit value of -1 spends an arrow only when GameConstants.IsAllTrue holds. Otherwise it
-		// falls through to the balloon branch, because -1 is not more than 6.
+		// A hit value of -1 spends an arrow only when GameConstants.IsAllTrue holds. Only 1 to 6
+		// are balloons.
 		if(targetNumber==-1 && GameConstants.IsAllTrue())
 		{
 			HandleArrows();
 		}
-		else if(targetNumber<=6)
+		else if(targetNumber>=1 && targetNumber<=6)
 		{
 			currScore += 50;
 			GameConstants.totalCoins += 5;
@@ -662,10 +662,10 @@ public class Game : MonoBehaviour
 			// score. For a score of 600 at 0.02 s per frame, each frame adds 6.
 			scoreCounter += (targetScore * Time.deltaTime)/2;
 		}
-		else if(scoreCounter>targetScore)
+		else
 		{
-			// Finishing needs the counter to pass the target, which then gets clamped back to the
-			// exact score. Only at that point are the total score and the achievements shown.
+			// The count-up finishes on reaching the target, clamped to the exact score. Only at
+			// that point are the total score and the achievements shown.
 			DoneShowingScore = true;
 			scoreCounter = targetScore;	
 			SetText(TotalScore,ScoreManager.TotalScore().ToString());
