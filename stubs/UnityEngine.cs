@@ -246,17 +246,14 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying;
 
 		public void Play()
 		{
-			isPlaying = true;
 			Debug.Log("Audio: " + name + " plays " + clip?.name);
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
 			Debug.Log("Audio: " + name + " stops");
 		}
 
