@@ -877,8 +877,8 @@ public class Game : MonoBehaviour
 			}
 		}
 
-		// The review prompt shows on every 5th call. The handler removes itself once it runs,
-		// which avoids adding duplicates across prompts.
+		// The review prompt shows on every 5th call. The handler removes itself once it runs, or
+		// in OnDestroy when the prompt was put off, which avoids adding duplicates across prompts.
 		if(GameConstants.inGameCounter==5)
 		{
 			GameConstants.inGameCounter = 0;
@@ -1153,6 +1153,11 @@ public class Game : MonoBehaviour
 	void HandleaskForReviewWillOpenMarketEvent()
 	{
 		Achievements.UnlockAch(Achievements.RATE_THIS_APP);
+		EtceteraAndroidManager.askForReviewWillOpenMarketEvent -= HandleaskForReviewWillOpenMarketEvent;
+	}
+
+	void OnDestroy()
+	{
 		EtceteraAndroidManager.askForReviewWillOpenMarketEvent -= HandleaskForReviewWillOpenMarketEvent;
 	}
 }

@@ -31,7 +31,7 @@ public class MoreScreen : MonoBehaviour
 
             float val2 = PB_VOL.GetComponent<tk2dUIProgressBar>().Value;
 
-            TempTest.GetComponent<tk2dTextMesh>().text = val2.ToString();
+            TempTest.GetComponent<tk2dTextMesh>().text += " / " + val2.ToString();
             TempTest.GetComponent<tk2dTextMesh>().Commit();
         }
     }

@@ -64,6 +64,7 @@ public class PopBalloon : MonoBehaviour
 
     private void OnBalloonPopped()
     {
+        StopAllCoroutines();
         GameObject.Find("SfxManager").SendMessage("PlayClip", "BalloonPop");
         if(!IsTimePU)
         {

@@ -163,6 +163,11 @@ namespace UnityEngine
 		{
 			Engine.StartRoutine(this, routine);
 		}
+
+		public void StopAllCoroutines()
+		{
+			Engine.routines.RemoveAll(r => r.owner == this);
+		}
 	}
 
 	public class Transform : Component
@@ -297,11 +302,11 @@ namespace UnityEngine
 		internal static List<GameObject> doomed = new List<GameObject>();
 		internal static string nextLevel;
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-		static List<Routine> routines = new List<Routine>();
+		internal static List<Routine> routines = new List<Routine>();
 		static double time;
 		static int frame;
 
-		class Routine
+		internal class Routine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator steps;
@@ -425,7 +430,11 @@ namespace UnityEngine
 			foreach (Transform child in o.transform.children.ToList())
 				Remove(child.gameObject);
 			objects.Remove(o);
-			routines.RemoveAll(r => r.owner.gameObject == o);
+			foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>())
+			{
+				b.StopAllCoroutines();
+				Call(b, "OnDestroy");
+			}
 		}
 	}
 }

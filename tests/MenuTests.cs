@@ -1,3 +1,4 @@
+using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -22,6 +23,15 @@ public class MenuTests
 		Assert.Contains("text=\"100\"", s.Line("Curr_Score"));
 		Assert.Equal(60, GameConstants.totalCoins);
 
+		// A balloon popped before its bar ends goes with its own pop, and its bar stops.
+		s.Run("wait 0.5");
+		GameObject late = Engine.objects.Last(o => o.name == "PopBalloon(Clone)");
+		for (int i = 0; i < 200 && late.transform.Find("PointsBar").GetComponent<tk2dSprite>().spriteName != "evilbar_8"; i++)
+			s.Run("wait 0.02");
+		late.SendMessage("OnBalloonPopped");
+		s.Run("wait 0.52");
+		Assert.DoesNotContain(late, Engine.objects);
+
 		for (int i = 0; i < 60 && !Engine.objects.Exists(o => o.name == "TimerPU(Clone)"); i++)
 			s.Run("wait 0.5");
 		string left = GameObject.Find("Txt_MiniTimer").GetComponent<tk2dTextMesh>().text;
@@ -30,8 +40,8 @@ public class MenuTests
 
 		s.Run("wait 60");
 		Assert.Contains("tween=Show", s.Line("Panel_Win"));
-		Assert.Equal(400, Social.scores["YOUR_CARNIVAL_LEADERBOARD_ID"]);
-		Assert.Contains("text=\"400\"", s.Line("LevelScore"));
+		Assert.Equal(420, Social.scores["YOUR_CARNIVAL_LEADERBOARD_ID"]);
+		Assert.Contains("text=\"420\"", s.Line("LevelScore"));
 		Assert.Contains("Ads: ShowAdColonyVd(1)", s.Log.ToString());
 		s.NoErrors();
 	}

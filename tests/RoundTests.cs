@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -123,6 +124,9 @@ public class RoundTests
 		Assert.Contains(Achievements.LEVEL_STREAK_5, Social.achievements);
 		Assert.Contains("Ads: ShowAdmobInterstitialAd(False)", s.Log.ToString());
 		Assert.Contains("Review prompt", s.Log.ToString());
+		// A prompt put off leaves no handler behind once the result screen is left.
+		s.Do("send UICamera SceneChange 1", "wait 0.1");
+		Assert.Null(typeof(EtceteraAndroidManager).GetField("askForReviewWillOpenMarketEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
 		s.NoErrors();
 	}
 

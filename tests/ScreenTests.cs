@@ -105,11 +105,12 @@ public class ScreenTests
 	{
 		Session s = Play.Intro();
 		s.Do("send IntroScreen ShowMoreScreen", "wait 0.1", "send MoreScreen HandleItems 2");
+		GameObject.Find("PB_SFX").GetComponent<tk2dUIProgressBar>().Value = 0.25f;
 		GameObject.Find("PB_VOL").GetComponent<tk2dUIProgressBar>().Value = 0.5f;
 		s.Run("wait 0.1");
 		Assert.Contains("at (0.00, 0.00, -1.00)", s.Line("Panel_02"));
 		Assert.Contains("at (0.00, 0.00, 5.00)", s.Line("Panel_01"));
-		Assert.Contains("text=\"0.5\"", s.Line("TempTest"));
+		Assert.Contains("text=\"0.25 / 0.5\"", s.Line("TempTest"));
 		s.Do("send MoreScreen ShowIntroScreen", "wait 0.1");
 		Assert.Equal("02_IntroScreen", Application.loadedLevelName);
 		s.NoErrors();
