@@ -41,8 +41,8 @@ public class Game : MonoBehaviour
 	private int gameTimer;
 	private float scoreCounter;
 	private int nmbrOfElements;
-	private int t1;
-	private int t2;
+	private int totalBullsEye;
+	private int totalBalloons;
 	private int currCoinBags = 1;
 	private int currArrowBags = 1 ;
 
@@ -61,8 +61,8 @@ public class Game : MonoBehaviour
 		// them, so later Find calls still locate them.
 		if(GameConstants.gameMode==3)
 		{
-			GameObject temp = GameObject.Find("Anchor (LowerLeft)");
-			temp.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y, 30);
+			GameObject anchor = GameObject.Find("Anchor (LowerLeft)");
+			anchor.transform.position = new Vector3(anchor.transform.position.x, anchor.transform.position.y, 30);
 			GameObject.Find("Panel_Arrows").transform.position = new Vector3(-100,-100, 100);
 			GameObject.Find("Panel_BullsEye").transform.position = new Vector3(-100,-100, 100);
 			GameObject.Find("Panel_Balloons").transform.position = new Vector3(-100,-100, 100);
@@ -78,18 +78,18 @@ public class Game : MonoBehaviour
 		{
 			if(LevelData.nmbrOfEvils>0)
 			{
-				t1 = LevelData.nmbrOfEvils;
+				totalBullsEye = LevelData.nmbrOfEvils;
 				GameObject.Find("Panel_BullsEye/Sp_Evil").renderer.enabled = true;
 				GameObject.Find("Panel_BullsEye/Sp_Bull").renderer.enabled = false;
 				GameObject.Find("Panel_Balloons").transform.position = new Vector3(-100,-100, 100);
 			}
 				else
 			{
-				t1 = LevelData.nmbrOfBullsEye;
-				t2 = LevelData.nmbrOfBalloons;
+				totalBullsEye = LevelData.nmbrOfBullsEye;
+				totalBalloons = LevelData.nmbrOfBalloons;
 			}
-			SetText(Txt_BullsEye,"0/"+t1);
-			SetText(Txt_Balloons,"0/"+t2);
+			SetText(Txt_BullsEye,"0/"+totalBullsEye);
+			SetText(Txt_Balloons,"0/"+totalBalloons);
 			SetText(Txt_LvlNo,"Level "+GameConstants.currLevel);
 		}
 
@@ -159,17 +159,17 @@ public class Game : MonoBehaviour
 
 	void IncreasePopSeconds()
 	{
-		int temp = int.Parse(Txt_ETC.GetComponent<tk2dTextMesh>().text);
+		int price = int.Parse(Txt_ETC.GetComponent<tk2dTextMesh>().text);
 
-		if(GameConstants.totalCoins>=temp)
+		if(GameConstants.totalCoins>=price)
 		{
 			GameConstants.popModeTimer += 10;
-			GameConstants.totalCoins -= temp;
+			GameConstants.totalCoins -= price;
 			SetText(GameObject.Find("TotalCoinsPopMode"),GameConstants.totalCoins.ToString());
 			SetText(Curr_Coins,GameConstants.totalCoins.ToString());
 			// Each purchase of 10 seconds raises the price by 50. The price is read back from the
 			// label, so the label has to hold an integer.
-			SetText(Txt_ETC,(temp+50).ToString());
+			SetText(Txt_ETC,(price+50).ToString());
 		}
 		else
 		{
@@ -239,7 +239,7 @@ public class Game : MonoBehaviour
 
 	void SetBalloonText()
 	{
-		SetText(Txt_Balloons,t2-LevelData.nmbrOfBalloons+"/"+t2);
+		SetText(Txt_Balloons,totalBalloons-LevelData.nmbrOfBalloons+"/"+totalBalloons);
 	}
 	void LevelDataValues()
 	{
@@ -305,7 +305,7 @@ public class Game : MonoBehaviour
 		}
 			else if(LevelData.nmbrOfEvils>0)
 		{
-			GameConstants.evilSpawnPos  = new Vector3(UnityEngine.Random.Range(0.1f, 4),(float)UnityEngine.Random.Range(-2, 2),-2f);
+			GameConstants.evilSpawnPos  = new Vector3(UnityEngine.Random.Range(0.1f, 4),UnityEngine.Random.Range(-2, 2),-2f);
 			ShowEvilChar();
 		}
 		else if(LevelData.isGoldenBalloon && !GameConstants.IsMiniGameStarted)
@@ -470,9 +470,9 @@ public class Game : MonoBehaviour
 		SetText(Curr_Arrows,currArrows.ToString());
 
 		if(LevelData.nmbrOfEvils>0)
-			SetText(Txt_BullsEye,(t1-LevelData.nmbrOfEvils).ToString()+"/"+t1);
+			SetText(Txt_BullsEye,(totalBullsEye-LevelData.nmbrOfEvils).ToString()+"/"+totalBullsEye);
 		else
-			SetText(Txt_BullsEye,(t1-LevelData.nmbrOfBullsEye).ToString()+"/"+t1);
+			SetText(Txt_BullsEye,(totalBullsEye-LevelData.nmbrOfBullsEye).ToString()+"/"+totalBullsEye);
 
 		LevelDataValues();
 	}
@@ -526,8 +526,8 @@ public class Game : MonoBehaviour
 
 	void StartMiniGame()
 	{
-		GameObject temp = GameObject.Find("Anchor (LowerLeft)");
-		temp.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y, 30);
+		GameObject anchor = GameObject.Find("Anchor (LowerLeft)");
+		anchor.transform.position = new Vector3(anchor.transform.position.x, anchor.transform.position.y, 30);
 
 		GameConstants.IsMiniGameStarted = true;
 		HandlePanels("Hide", Panel_MiniGame);
@@ -818,11 +818,11 @@ public class Game : MonoBehaviour
 
 	void HandleInstructions(int val)
 	{
-		string temp = string.Empty;
+		string eventName = string.Empty;
 
-		if(val==1){ GameConstants.IsPopUpShown = true; temp = "Show"; }
-		else {GameConstants.IsPopUpShown = false; temp = "Hide";}
-		iTweenEvent.GetEvent(GameObject.Find("Panel_Instructions"), temp).Play();
+		if(val==1){ GameConstants.IsPopUpShown = true; eventName = "Show"; }
+		else {GameConstants.IsPopUpShown = false; eventName = "Hide";}
+		iTweenEvent.GetEvent(GameObject.Find("Panel_Instructions"), eventName).Play();
 	}
 
 	/// <summary>
