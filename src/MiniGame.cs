@@ -69,16 +69,16 @@ public class MiniGame : MonoBehaviour
 				if(timerPU)
 				{
 					timerPU = false;
-					Instantiate((GameObject)Resources.Load("TimerPU"), newPos, Quaternion.identity);
+					Instantiate(Resources.Load("TimerPU"), newPos, Quaternion.identity);
 				}
 				else
 				{
-					Instantiate((GameObject)Resources.Load("PopBalloon"), newPos, Quaternion.identity);
+					Instantiate(Resources.Load("PopBalloon"), newPos, Quaternion.identity);
 				}
 		}
 		else
 		{
-			Instantiate((GameObject)Resources.Load("Balloon_0" + ballNo), newPos, Quaternion.identity);
+			Instantiate(Resources.Load("Balloon_0" + ballNo), newPos, Quaternion.identity);
 		}
 		
         // The chain re-arms itself until the counter hits 0, then ends the round once.
