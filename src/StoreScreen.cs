@@ -64,7 +64,7 @@ public class StoreScreen : MonoBehaviour {
 	
 	//--- shows prev. and next. buttons
 	void ShowPrevNext(int val){
-		bool temp = true;
+		bool showButton = true;
 		
 		if(val == 1){ //prev.
 			// These bounds keep itemNmbrCount in 1..3, the column range of itemCostArray.
@@ -73,11 +73,11 @@ public class StoreScreen : MonoBehaviour {
 			}
 			
 			if(itemNmbrCount <= 1){
-				temp = false;
+				showButton = false;
 			}
 			
-			Btn_Prev.renderer.enabled 						= temp;
-			Btn_Prev.GetComponent<tk2dButton>().enabled		= temp;
+			Btn_Prev.renderer.enabled 						= showButton;
+			Btn_Prev.GetComponent<tk2dButton>().enabled		= showButton;
 			
 			Btn_Next.renderer.enabled 						= true;
 			Btn_Next.GetComponent<tk2dButton>().enabled		= true;
@@ -87,11 +87,11 @@ public class StoreScreen : MonoBehaviour {
 			}
 			
 			if(itemNmbrCount >= 3){
-				temp = false;
+				showButton = false;
 			}
 			
-			Btn_Next.renderer.enabled 						= temp;
-			Btn_Next.GetComponent<tk2dButton>().enabled		= temp;
+			Btn_Next.renderer.enabled 						= showButton;
+			Btn_Next.GetComponent<tk2dButton>().enabled		= showButton;
 			
 			Btn_Prev.renderer.enabled 						= true;
 			Btn_Prev.GetComponent<tk2dButton>().enabled		= true;
@@ -116,7 +116,7 @@ public class StoreScreen : MonoBehaviour {
 		GO_CurrItemCoins.GetComponent<tk2dTextMesh>().Commit();
 		TotalCoins.GetComponent<tk2dTextMesh>().Commit();
 		
-		bool temp = true;
+		bool locked = true;
 		
 		//--- shows,hides UI based on the conditions
 		if(itemNmbr == 1){
@@ -125,23 +125,23 @@ public class StoreScreen : MonoBehaviour {
 			CurrItemCoinBox.transform.localPosition = showCurrItemCoinBox;
 			
 			if(currItemCoins <= GameConstants.totalCoins){
-				temp = false;
+				locked = false;
 			} else {
-				temp = true;
+				locked = true;
 			}
 		} else if(currItemCoins <= GameConstants.totalCoins && PlayerPrefs.GetInt("CR_Item_" + itemNmbr + itemNmbrCount) < 1){
 			CurrItemCoinBox.transform.localPosition = showCurrItemCoinBox;
-			temp = false;
+			locked = false;
 		} else if(PlayerPrefs.GetInt("CR_Item_" + itemNmbr + itemNmbrCount) > 0){
 			// Owned characters and backgrounds hide the price box and never show the lock.
 			CurrItemCoinBox.transform.localPosition = hideCurrItemCoinBox;
-			temp = false;
+			locked = false;
 		} else {
 			CurrItemCoinBox.transform.localPosition = showCurrItemCoinBox;
-			temp = true;
+			locked = true;
 		}
 		
-		LockIcon.renderer.enabled = temp;
+		LockIcon.renderer.enabled = locked;
 	}
 	
 	//--- handles the total coins when player tries to buy something
