@@ -37,7 +37,7 @@ public class LevelSelectScreen : MonoBehaviour
     private void HandlePrevNext(int val)
     {
     	string movePanel = (val==1)?"Next":"Prev";
-    	bool showNext = (val==1)?true:false;
+    	bool showNext = val==1;
 
 
     	Btn_Next.renderer.enabled = !showNext;

@@ -138,7 +138,7 @@ public class Ravan : MonoBehaviour
 
     private void ArrowPressed()
     {
-        if (GameConstants.IsArrowTouched == false && GameConstants.IsTargetHit==false && GameConstants.IsTargetHit == false)
+        if (GameConstants.IsArrowTouched == false && GameConstants.IsTargetHit==false)
         {
             GameConstants.IsArrowTouched = true;
         }
